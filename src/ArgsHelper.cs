@@ -79,7 +79,7 @@ namespace RenraLor
 						}
 						else if (Module.args[i].ToLower().Trim() == "-resetnum" || Module.args[i].ToLower().Trim() == "/resetnum")
 						{
-							RenraLor.Properties.Settings.Default.ReplaceNumPages = true;
+							RenraLor.Properties.Settings.Default.ResetNumering = true;
 						}
 						else if (Module.args[i].ToLower().Trim() == "-replacepages" || Module.args[i].ToLower().Trim() == "/replacepages")
 						{

@@ -1,0 +1,135 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace RenraLor
+{
+    /// <summary>
+    /// The main window: the list of documents to combine, the output file and the toolbar.
+    /// </summary>
+    public partial class frmMain : Form
+    {
+        public static frmMain Instance;
+
+        /// <summary>
+        /// The documents to combine, in merge order.
+        /// </summary>
+        public DataTable dt;
+
+        /// <summary>
+        /// When true, AddFolder shows no message for a folder without Word documents.
+        /// </summary>
+        public bool SilentAdd = false;
+
+        private static readonly string[] WordExtensions = { ".doc", ".docx", ".docm", ".rtf" };
+
+        public frmMain()
+        {
+            InitializeComponent();
+            Instance = this;
+
+            dt = new DataTable();
+            dt.Columns.Add("filename", typeof(string));
+            dt.Columns.Add("fullfilepath", typeof(string));
+            dt.Columns.Add("datemodified", typeof(DateTime));
+            dt.Columns.Add("foldersep", typeof(bool));
+            dgFiles.DataSource = dt;
+
+            if (Properties.Settings.Default.RecentOutputFiles != null)
+            {
+                foreach (string file in Properties.Settings.Default.RecentOutputFiles)
+                {
+                    cmbOutputFile.Items.Add(file);
+                }
+            }
+        }
+
+        public void AddFile(string path)
+        {
+            FileInfo fi = new FileInfo(path);
+            dt.Rows.Add(fi.Name, fi.FullName, fi.LastWriteTime, false);
+        }
+
+        /// <summary>
+        /// Adds the folder's files that match filter, in name order; an empty filter means the
+        /// Word documents.
+        /// </summary>
+        public void AddFolder(string folder, string filter, bool foldersep)
+        {
+            string[] files = filter == "" ? Directory.GetFiles(folder).Where(f => WordExtensions.Contains(Path.GetExtension(f).ToLower())).ToArray() : Directory.GetFiles(folder, filter);
+            Array.Sort(files, StringComparer.OrdinalIgnoreCase);
+
+            foreach (string file in files)
+            {
+                AddFile(file);
+                dt.Rows[dt.Rows.Count - 1]["foldersep"] = foldersep;
+            }
+
+            if (files.Length == 0 && !SilentAdd)
+            {
+                Module.ShowMessage("No Microsoft Word documents were found in " + folder);
+            }
+        }
+
+        /// <summary>
+        /// Adds the file or folder named on each line of listfile; the lines that name neither
+        /// are reported.
+        /// </summary>
+        public ReadListsResult ImportList(string listfile)
+        {
+            ReadListsResult result = new ReadListsResult();
+            foreach (string line in File.ReadAllLines(listfile))
+            {
+                string item = line.Trim();
+                if (item == "") continue;
+
+                if (File.Exists(item))
+                {
+                    AddFile(item);
+                }
+                else if (Directory.Exists(item))
+                {
+                    AddFolder(item, "", false);
+                }
+                else
+                {
+                    result.Success = false;
+                    result.err += item + "\n";
+                }
+            }
+
+            if (!result.Success)
+            {
+                Module.ShowError("These items of the list were not found:", result.err);
+            }
+            return result;
+        }
+
+        public void tsbMergeDocuments_Click(object sender, EventArgs e)
+        {
+            if (dt.Rows.Count == 0)
+            {
+                Module.ShowMessage("Please add Microsoft Word documents to combine !");
+                return;
+            }
+            string outputFile = cmbOutputFile.Text.Trim();
+            if (outputFile == "")
+            {
+                Module.ShowMessage("Please specify the output file !");
+                return;
+            }
+
+            try
+            {
+                WordHelper.MergeWordDocuments(dt, outputFile);
+                Module.ShowMessage("The documents were combined into " + outputFile);
+            }
+            catch (Exception ex)
+            {
+                Module.ShowError("Error combining the documents !", ex.ToString());
+            }
+        }
+    }
+}
