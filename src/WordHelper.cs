@@ -536,9 +536,13 @@ namespace RenraLor
                     }
                 }
 
-                // pages becomes the section count read in the header step. The footer step below
-                // only visits sections numbered above it.
-                pages = (int)pagesObj;
+                // Without the footer step, pages becomes the section count read in the header
+                // step. The footer step visits the sections numbered above pages and records the
+                // count itself.
+                if (!Properties.Settings.Default.CopyFooters)
+                {
+                    pages = (int)pagesObj;
+                }
 
                 if (Properties.Settings.Default.CopyFooters)
                 {
@@ -607,9 +611,9 @@ namespace RenraLor
                             sections = section1.GetType().InvokeMember("Sections", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, section1, new object[] { nx });
                             object footer = sections.GetType().InvokeMember("Footers", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, sections, new object[] { footerIndex });
 
-                            // The unlink is done only in the first new section, and only when
-                            // headers are not being copied.
-                            if (nx == pages + 1 && Properties.Settings.Default.CopyFooters && !Properties.Settings.Default.CopyHeaders)
+                            // The unlink is done only in the first new section. While its footer
+                            // is linked, pasting into it rewrites the previous document's footer.
+                            if (nx == pages + 1 && Properties.Settings.Default.CopyFooters)
                             {
                                 footer.GetType().InvokeMember("LinkToPrevious", System.Reflection.BindingFlags.SetProperty, null, footer, new object[] { false });
                             }

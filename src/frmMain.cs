@@ -123,8 +123,27 @@ namespace RenraLor
 
             try
             {
-                WordHelper.MergeWordDocuments(dt, outputFile);
-                Module.ShowMessage("The documents were combined into " + outputFile);
+                DataRow[] folderRows = dt.Rows.Cast<DataRow>().Where(r => (bool)r["foldersep"]).ToArray();
+                if (folderRows.Length == 0)
+                {
+                    WordHelper.MergeWordDocuments(dt, outputFile);
+                    Module.ShowMessage("The documents were combined into " + outputFile);
+                    return;
+                }
+
+                // Each file marked foldersep is joined separately with the unmarked rows around
+                // it (intro + file + outro), into its own output named after it.
+                foreach (DataRow folderRow in folderRows)
+                {
+                    DataTable part = dt.Clone();
+                    foreach (DataRow row in dt.Rows)
+                    {
+                        if (row == folderRow || !(bool)row["foldersep"]) part.ImportRow(row);
+                    }
+                    string partFile = Path.Combine(Path.GetDirectoryName(outputFile), Path.GetFileNameWithoutExtension(outputFile) + "_" + folderRow["filename"]);
+                    WordHelper.MergeWordDocuments(part, partFile);
+                    Module.ShowMessage("The documents were combined into " + partFile);
+                }
             }
             catch (Exception ex)
             {

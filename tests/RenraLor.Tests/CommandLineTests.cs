@@ -74,6 +74,37 @@ namespace RenraLor.Tests
             Assert.Contains("Error could not parse Arguments !", Run("/list:none.txt", "/outputfile:m.docx").Error);
         }
 
+        [Fact]
+        public void FolderSeparateJoinsEachFileWithTheOthers()
+        {
+            Directory.CreateDirectory(Path.Combine(dir, "docs"));
+            Docs.Write(Path.Combine(dir, "docs", "b10.docx"), "b10");
+            Docs.Write(Path.Combine(dir, "docs", "a2.docx"), "a2");
+            File.WriteAllText(Path.Combine(dir, "docs", "notes.txt"), "not a document");
+            Docs.Write(Path.Combine(dir, "intro.docx"), "intro");
+
+            Result result = Run("/foldersep", "intro.docx", "docs", "/outputfile:m.docx");
+
+            Assert.Equal(new[] { "intro.docx", "a2.docx", "intro.docx", "b10.docx" }, result.Output.Split('\n').Where(l => l.StartsWith("/")).Select(Path.GetFileName));
+            Assert.Equal(new[] { "Body intro", "Body a2" }, Docs.Bodies(Path.Combine(dir, "m_a2.docx")));
+            Assert.Equal(new[] { "Body intro", "Body b10" }, Docs.Bodies(Path.Combine(dir, "m_b10.docx")));
+            Assert.False(File.Exists(Path.Combine(dir, "m.docx")));
+        }
+
+        [Fact]
+        public void UnpaidMergeHoldsSixDocuments()
+        {
+            string[] names = Enumerable.Range(1, 7).Select(n => n.ToString()).ToArray();
+            foreach (string name in names)
+            {
+                Docs.Write(Path.Combine(dir, name + ".docx"), name);
+            }
+
+            Run(names.Select(n => n + ".docx").Concat(new[] { "/outputfile:m.docx" }).ToArray());
+
+            Assert.Equal(names.Take(6).Select(n => "Body " + n), Docs.Bodies(Path.Combine(dir, "m.docx")));
+        }
+
         internal Result Run(params string[] args)
         {
             ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RenraLor.exe") + "\" " + string.Join(" ", args.Select(a => "'" + a + "'")));
