@@ -46,6 +46,98 @@ namespace RenraLor
             }
         }
 
+        /// <summary>
+        /// Shows the saved options and output file, and adds the items that Windows Explorer
+        /// handed on.
+        /// </summary>
+        private void frmMain_Load(object sender, EventArgs e)
+        {
+            tsmiKeepFormat.Checked = Properties.Settings.Default.KeepFormat;
+            tsmiCopyHeaders.Checked = Properties.Settings.Default.CopyHeaders;
+            tsmiCopyFooters.Checked = Properties.Settings.Default.CopyFooters;
+            tsmiResetNumbering.Checked = Properties.Settings.Default.ResetNumering;
+            tsmiReplaceNumPages.Checked = Properties.Settings.Default.ReplaceNumPages;
+            if (cmbOutputFile.Items.Count > 0)
+            {
+                cmbOutputFile.SelectedIndex = 0;
+            }
+
+            if (ArgsHelper.IsFromWindowsExplorer)
+            {
+                ArgsHelper.ExamineArgs(Module.args);
+                foreach (string path in Module.args)
+                {
+                    if (File.Exists(path))
+                    {
+                        AddFile(path);
+                    }
+                    else if (Directory.Exists(path))
+                    {
+                        AddFolder(path, "", false);
+                    }
+                }
+            }
+        }
+
+        private void frmMain_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            Properties.Settings.Default.Save();
+        }
+
+        private void tsbAddFiles_Click(object sender, EventArgs e)
+        {
+            if (ofdAddFiles.ShowDialog() == DialogResult.OK)
+            {
+                foreach (string file in ofdAddFiles.FileNames)
+                {
+                    AddFile(file);
+                }
+            }
+        }
+
+        private void tsbAddFolder_Click(object sender, EventArgs e)
+        {
+            if (fbdAddFolder.ShowDialog() == DialogResult.OK)
+            {
+                AddFolder(fbdAddFolder.SelectedPath, "", false);
+            }
+        }
+
+        private void tsbImportList_Click(object sender, EventArgs e)
+        {
+            if (ofdImportList.ShowDialog() == DialogResult.OK)
+            {
+                ImportList(ofdImportList.FileName);
+            }
+        }
+
+        /// <summary>
+        /// Sorts the list on the column named by the chosen item's Tag.
+        /// </summary>
+        private void tsmiSortColumn_Click(object sender, EventArgs e)
+        {
+            dt = FileSorter.SortAudioDataTable(dt, (string)((ToolStripItem)sender).Tag, tsmiSortDescending.Checked, tsmiNumericSort.Checked);
+            dgFiles.DataSource = dt;
+        }
+
+        private void tsmiOption_Click(object sender, EventArgs e)
+        {
+            Properties.Settings.Default.KeepFormat = tsmiKeepFormat.Checked;
+            Properties.Settings.Default.CopyHeaders = tsmiCopyHeaders.Checked;
+            Properties.Settings.Default.CopyFooters = tsmiCopyFooters.Checked;
+            Properties.Settings.Default.ResetNumering = tsmiResetNumbering.Checked;
+            Properties.Settings.Default.ReplaceNumPages = tsmiReplaceNumPages.Checked;
+        }
+
+        private void btnBrowseOutput_Click(object sender, EventArgs e)
+        {
+            if (sfdOutputFile.ShowDialog() == DialogResult.OK)
+            {
+                RecentFilesHelper.AddRecentOutputFile(sfdOutputFile.FileName);
+                cmbOutputFile.SelectedIndex = 0;
+            }
+        }
+
         public void AddFile(string path)
         {
             FileInfo fi = new FileInfo(path);

@@ -1,6 +1,8 @@
 using System;
+using System.Data;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Xml.Linq;
 using Xunit;
 
@@ -21,7 +23,7 @@ namespace RenraLor.Tests
 
         public void Dispose()
         {
-            Properties.Settings.Default.Reset();
+            Properties.Settings.Default.Reload();
             Directory.Delete(dir, true);
         }
 
@@ -45,6 +47,23 @@ namespace RenraLor.Tests
             Assert.Equal(new[] { "Body 1", "Body 2" }, sections.Select(s => (string)s.Element("Text")));
             Assert.Equal(new[] { "Header 1 page {PAGE} of {SECTIONPAGES}", "Header 2 page {PAGE} of {SECTIONPAGES}" }, sections.Select(s => Docs.Slot(s, "Header")));
             Assert.Equal(new[] { "Footer 1 of {SECTIONPAGES}", "Footer 2 of {SECTIONPAGES}" }, sections.Select(s => Docs.Slot(s, "Footer")));
+        }
+
+        [Fact]
+        public void ExplorerTempFileListsItsFileAndFolder()
+        {
+            Directory.CreateDirectory(Path.Combine(dir, "docs"));
+            Docs.Write(Path.Combine(dir, "docs", "b.docx"), "b");
+            Docs.Write(Path.Combine(dir, "a.docx"), "a");
+            string tempfile = Path.Combine(dir, "args.txt");
+            File.WriteAllText(tempfile, "\"" + Path.Combine(dir, "a.docx") + "\" \"" + Path.Combine(dir, "docs") + "\"", Encoding.Unicode);
+            Module.args = new[] { "-tempfile:" + tempfile };
+
+            using (frmMain form = new frmMain())
+            {
+                form.Show();
+                Assert.Equal(new[] { "a.docx", "b.docx" }, form.dt.Rows.Cast<DataRow>().Select(r => (string)r["filename"]));
+            }
         }
     }
 }
