@@ -67,14 +67,7 @@ namespace RenraLor
                 ArgsHelper.ExamineArgs(Module.args);
                 foreach (string path in Module.args)
                 {
-                    if (File.Exists(path))
-                    {
-                        AddFile(path);
-                    }
-                    else if (Directory.Exists(path))
-                    {
-                        AddFolder(path, "", false);
-                    }
+                    AddPath(path);
                 }
             }
         }
@@ -166,6 +159,27 @@ namespace RenraLor
         }
 
         /// <summary>
+        /// Adds a file with AddFile, or a folder's Word documents with AddFolder; false when path
+        /// names neither.
+        /// </summary>
+        private bool AddPath(string path)
+        {
+            if (File.Exists(path))
+            {
+                AddFile(path);
+            }
+            else if (Directory.Exists(path))
+            {
+                AddFolder(path, "", false);
+            }
+            else
+            {
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
         /// Adds the file or folder named on each line of listfile; the lines that name neither
         /// are reported.
         /// </summary>
@@ -177,15 +191,7 @@ namespace RenraLor
                 string item = line.Trim();
                 if (item == "") continue;
 
-                if (File.Exists(item))
-                {
-                    AddFile(item);
-                }
-                else if (Directory.Exists(item))
-                {
-                    AddFolder(item, "", false);
-                }
-                else
+                if (!AddPath(item))
                 {
                     result.Success = false;
                     result.err += item + "\n";
