@@ -132,6 +132,16 @@ namespace RenraLor
                 object sections = section1.GetType().InvokeMember("Sections", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, section1, new object[] { 1 });
                 object headers1 = sections.GetType().InvokeMember("Headers", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, sections, null);
                 object header1count = headers1.GetType().InvokeMember("Count", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, headers1, null);
+                // The last header slot that exists; the section break goes in with its pass only.
+                int lastHeaderIndex = 1;
+                for (int headerIndex = 2; headerIndex <= (int)header1count; headerIndex++)
+                {
+                    object header = sections.GetType().InvokeMember("Headers", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, sections, new object[] { headerIndex });
+                    if ((bool)header.GetType().InvokeMember("Exists", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, header, null))
+                    {
+                        lastHeaderIndex = headerIndex;
+                    }
+                }
 
                 object footers1 = sections.GetType().InvokeMember("Footers", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, sections, null);
                 object footers1Count = footers1.GetType().InvokeMember("Count", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, footers1, null);
@@ -172,8 +182,8 @@ namespace RenraLor
 
                 /***** PASTE WITH CONFIGURATION OPTION *****/
                 System.Threading.Thread.Sleep(500);
-                // The same paste type is reused for the body here and for the header and footer
-                // pastes below.
+                // The same paste type is reused by PasteAndFormat for the body here and for the
+                // header and footer pastes below. A plain Paste takes no arguments.
                 object pastetype = 16;
                 try
                 {
@@ -186,13 +196,15 @@ namespace RenraLor
                     }
                     else
                     {
-                        selection1.GetType().InvokeMember("Paste", System.Reflection.BindingFlags.InvokeMethod, null, selection1, new object[] { pastetype });
+                        selection1.GetType().InvokeMember("Paste", System.Reflection.BindingFlags.InvokeMethod, null, selection1, null);
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
                     OfficeHelper.QuitWordApplication();
                     OfficeHelper.QuitOfficeApplications();
+                    // The source is left out of the output, and the user is told which one.
+                    Module.ShowError("Error could not combine " + filepaths[i] + " !", ex.ToString());
                     continue;
                 }
                 /*******/
@@ -350,7 +362,7 @@ namespace RenraLor
                                     }
                                     else
                                     {
-                                        headerRange.GetType().InvokeMember("Paste", System.Reflection.BindingFlags.InvokeMethod, null, headerRange, new object[] { pastetype });
+                                        headerRange.GetType().InvokeMember("Paste", System.Reflection.BindingFlags.InvokeMethod, null, headerRange, null);
                                     }
                                     System.Threading.Thread.Sleep(1070);
                                 }
@@ -481,9 +493,9 @@ namespace RenraLor
                         }
 
                         // When footers are not copied, this source's handling of the output ends
-                        // here. When they are, the section break is inserted in the footer step
-                        // further down instead.
-                        if (!(Properties.Settings.Default.CopyFooters))
+                        // with the last existing header slot. When they are, the section break is
+                        // inserted in the footer step further down instead.
+                        if (!(Properties.Settings.Default.CopyFooters) && headerIndex == lastHeaderIndex)
                         {
                             System.Threading.Thread.Sleep(300);
                             object activeWindowObj = section1.GetType().InvokeMember("ActiveWindow", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, section1, null);
@@ -645,7 +657,7 @@ namespace RenraLor
                                     }
                                     else
                                     {
-                                        footerRange.GetType().InvokeMember("Paste", System.Reflection.BindingFlags.InvokeMethod, null, footerRange, new object[] { pastetype });
+                                        footerRange.GetType().InvokeMember("Paste", System.Reflection.BindingFlags.InvokeMethod, null, footerRange, null);
                                     }
                                     System.Threading.Thread.Sleep(1070);
                                 }

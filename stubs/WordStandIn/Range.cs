@@ -73,16 +73,19 @@ namespace WordStandIn
         }
 
         /// <summary>
-        /// Replaces the range with the clipboard's text, keeping no formatting whatever the type.
+        /// Replaces the range with the clipboard's text. As in Word, it takes no arguments.
         /// </summary>
-        public void Paste(int type)
+        public void Paste()
         {
             Insert(Clipboard.GetText());
         }
 
+        /// <summary>
+        /// Pastes as Paste does, keeping no formatting whatever the type.
+        /// </summary>
         public void PasteAndFormat(int type)
         {
-            Paste(type);
+            Paste();
         }
 
         /// <summary>

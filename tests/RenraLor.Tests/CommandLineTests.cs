@@ -47,6 +47,10 @@ namespace RenraLor.Tests
         public void MergesFilesWithOptions()
         {
             Docs.Write(Path.Combine(dir, "a.docx"), "1");
+            // A first-page header is a second header slot; it brings no second section break.
+            XDocument a = XDocument.Load(Path.Combine(dir, "a.docx"));
+            a.Root.Element("Section").AddFirst(new XElement("Header", new XAttribute("Index", 2), "First page 1"));
+            a.Save(Path.Combine(dir, "a.docx"));
             Docs.Write(Path.Combine(dir, "b.docx"), "2");
             Directory.CreateDirectory(Path.Combine(dir, "out"));
             File.WriteAllText(Path.Combine(dir, "out", "m.docx"), "old");
