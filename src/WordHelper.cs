@@ -24,10 +24,11 @@ namespace RenraLor
             // copy.
             System.Windows.Forms.Clipboard.Clear();
 
-            // zero and mow are passed unchanged to every Collapse and EndKey call below. Change
-            // them here and all cursor moves change together.
-            object zero = 0;
-            object mow = 6;
+            // collapseEnd (wdCollapseEnd) and storyUnit (wdStory) are passed unchanged to every
+            // Collapse and EndKey call below. Change them here and all cursor moves change
+            // together.
+            object collapseEnd = 0;
+            object storyUnit = 6;
 
             List<string> filepaths = new List<string>();
 
@@ -52,7 +53,7 @@ namespace RenraLor
             // An empty document is created and saved under the temporary path. Every later step
             // opens the output by that path, so the file must exist before the first source is
             // pasted.
-            object section1 = documents1.GetType().InvokeMember("Add", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, documents1, null);
+            object document = documents1.GetType().InvokeMember("Add", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, documents1, null);
 
             // The short pauses between making Word visible, activating it and activating the
             // document give Word time to settle. Selection always refers to the active window, so
@@ -62,9 +63,9 @@ namespace RenraLor
             System.Threading.Thread.Sleep(200);
             OfficeHelper.WordApp.GetType().InvokeMember("Activate", System.Reflection.BindingFlags.InvokeMethod, null, OfficeHelper.WordApp, null);
             System.Threading.Thread.Sleep(200);
-            section1.GetType().InvokeMember("Activate", System.Reflection.BindingFlags.InvokeMethod, null, section1, null);
+            document.GetType().InvokeMember("Activate", System.Reflection.BindingFlags.InvokeMethod, null, document, null);
             System.Threading.Thread.Sleep(200);
-            section1.GetType().InvokeMember("SaveAs", System.Reflection.BindingFlags.IgnoreReturn | System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, null, section1, new object[] { outputFilepath });
+            document.GetType().InvokeMember("SaveAs", System.Reflection.BindingFlags.IgnoreReturn | System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, null, document, new object[] { outputFilepath });
 
             object selection1 = OfficeHelper.WordApp.GetType().InvokeMember("Selection", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, OfficeHelper.WordApp, null);
             OfficeHelper.WordApp.GetType().InvokeMember("DisplayAlerts", System.Reflection.BindingFlags.IgnoreReturn | System.Reflection.BindingFlags.SetProperty | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, null, OfficeHelper.WordApp, new object[] { 0 });
@@ -75,17 +76,17 @@ namespace RenraLor
             // exceeds maxPagesToFix. With the cap of 5, indexes 0 through 5 are merged, which is
             // six documents.
             int maxPagesToFix = 12000000;
-            int pages = 0;
-            object pagesObj = null;
+            int sectionCount = 0;
+            object sectionCountObj = null;
             // Either RenMove flag is enough to apply the cap.
             if (SettingsHelper.RenMove || frmPurchase.RenMove)
             {
                 maxPagesToFix = 5;
             }
 
-            // pages holds the output's section count as last recorded. Every later loop over
-            // sections starts at pages + 1, so only sections numbered above that count are
-            // touched.
+            // sectionCount holds the output's section count as last recorded. Every later loop
+            // over sections starts at sectionCount + 1, so only sections numbered above that count
+            // are touched.
             for (int i = 0; i < filepaths.Count; i++)
             {
                 // Documents beyond the cap are skipped entirely, and the output keeps what was
@@ -108,10 +109,10 @@ namespace RenraLor
 
                 // First session for this source: copy its whole body, and read how many headers
                 // and footers its first section has.
-                section1 = documents1.GetType().InvokeMember("Open", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, documents1, new object[] { filepaths[i] });
+                document = documents1.GetType().InvokeMember("Open", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, documents1, new object[] { filepaths[i] });
 
 
-                section1.GetType().InvokeMember("Activate", System.Reflection.BindingFlags.InvokeMethod, null, section1, null);
+                document.GetType().InvokeMember("Activate", System.Reflection.BindingFlags.InvokeMethod, null, document, null);
 
                 selection1 = OfficeHelper.WordApp.GetType().InvokeMember("Selection", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, OfficeHelper.WordApp, null);
 
@@ -124,12 +125,12 @@ namespace RenraLor
                 // further down depends on the clipboard still holding this content.
                 System.Threading.Thread.Sleep(1070);
 
-                selection1.GetType().InvokeMember("Collapse", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, selection1, new object[] { zero });
-                selection1.GetType().InvokeMember("EndKey", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, selection1, new object[] { mow, null });
+                selection1.GetType().InvokeMember("Collapse", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, selection1, new object[] { collapseEnd });
+                selection1.GetType().InvokeMember("EndKey", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, selection1, new object[] { storyUnit, null });
 
                 // Only the first section of the source is read for header and footer counts. These
                 // counts must be taken now, because the source is closed right after.
-                object sections = section1.GetType().InvokeMember("Sections", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, section1, new object[] { 1 });
+                object sections = document.GetType().InvokeMember("Sections", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, document, new object[] { 1 });
                 object headers1 = sections.GetType().InvokeMember("Headers", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, sections, null);
                 object header1count = headers1.GetType().InvokeMember("Count", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, headers1, null);
                 // The last header slot that exists; the section break goes in with its pass only.
@@ -151,7 +152,7 @@ namespace RenraLor
                 try
                 {
                     OfficeHelper.WordApp.GetType().InvokeMember("DisplayAlerts", System.Reflection.BindingFlags.IgnoreReturn | System.Reflection.BindingFlags.SetProperty | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, null, OfficeHelper.WordApp, new object[] { 0 });
-                    section1.GetType().InvokeMember("Close", System.Reflection.BindingFlags.InvokeMethod, null, section1, null);
+                    document.GetType().InvokeMember("Close", System.Reflection.BindingFlags.InvokeMethod, null, document, null);
                 }
                 catch { }
                 OfficeHelper.WordApp.GetType().InvokeMember("DisplayAlerts", System.Reflection.BindingFlags.IgnoreReturn | System.Reflection.BindingFlags.SetProperty | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, null, OfficeHelper.WordApp, new object[] { 0 });
@@ -171,13 +172,13 @@ namespace RenraLor
                 // Second session: reopen the output and move the cursor to its end, so the paste
                 // below appends instead of replacing.
                 object routputFilepath = outputFilepath;
-                section1 = documents1.GetType().InvokeMember("Open", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, documents1, new object[] { routputFilepath });
-                section1.GetType().InvokeMember("Activate", System.Reflection.BindingFlags.InvokeMethod, null, section1, null);
+                document = documents1.GetType().InvokeMember("Open", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, documents1, new object[] { routputFilepath });
+                document.GetType().InvokeMember("Activate", System.Reflection.BindingFlags.InvokeMethod, null, document, null);
 
                 selection1 = OfficeHelper.WordApp.GetType().InvokeMember("Selection", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, OfficeHelper.WordApp, null);
                 selection1.GetType().InvokeMember("WholeStory", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, selection1, null);
-                selection1.GetType().InvokeMember("Collapse", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, selection1, new object[] { zero });
-                selection1.GetType().InvokeMember("EndKey", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, selection1, new object[] { mow, null });
+                selection1.GetType().InvokeMember("Collapse", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, selection1, new object[] { collapseEnd });
+                selection1.GetType().InvokeMember("EndKey", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, selection1, new object[] { storyUnit, null });
 
 
                 /***** PASTE WITH CONFIGURATION OPTION *****/
@@ -211,13 +212,13 @@ namespace RenraLor
                 System.Threading.Thread.Sleep(1070);
                 // Saves over the temporary output path each time, so the file on disk always
                 // reflects the latest completed step.
-                section1.GetType().InvokeMember("SaveAs", System.Reflection.BindingFlags.IgnoreReturn | System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, null, section1, new object[] { outputFilepath });
+                document.GetType().InvokeMember("SaveAs", System.Reflection.BindingFlags.IgnoreReturn | System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, null, document, new object[] { outputFilepath });
 
 
                 try
                 {
                     OfficeHelper.WordApp.GetType().InvokeMember("DisplayAlerts", System.Reflection.BindingFlags.IgnoreReturn | System.Reflection.BindingFlags.SetProperty | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, null, OfficeHelper.WordApp, new object[] { 0 });
-                    section1.GetType().InvokeMember("Close", System.Reflection.BindingFlags.InvokeMethod, null, section1, null);
+                    document.GetType().InvokeMember("Close", System.Reflection.BindingFlags.InvokeMethod, null, document, null);
                 }
                 catch { }
                 OfficeHelper.WordApp.GetType().InvokeMember("DisplayAlerts", System.Reflection.BindingFlags.IgnoreReturn | System.Reflection.BindingFlags.SetProperty | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, null, OfficeHelper.WordApp, new object[] { 0 });
@@ -238,16 +239,16 @@ namespace RenraLor
                     OfficeHelper.WordApp.GetType().InvokeMember("Activate", System.Reflection.BindingFlags.InvokeMethod, null, OfficeHelper.WordApp, null);
                     System.Threading.Thread.Sleep(200);
 
-                    section1 = documents1.GetType().InvokeMember("Open", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, documents1, new object[] { filepaths[i] });
-                    section1.GetType().InvokeMember("Activate", System.Reflection.BindingFlags.InvokeMethod, null, section1, null);
+                    document = documents1.GetType().InvokeMember("Open", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, documents1, new object[] { filepaths[i] });
+                    document.GetType().InvokeMember("Activate", System.Reflection.BindingFlags.InvokeMethod, null, document, null);
 
                     selection1 = OfficeHelper.WordApp.GetType().InvokeMember("Selection", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, OfficeHelper.WordApp, null);
 
-                    sections = section1.GetType().InvokeMember("Sections", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, section1, new object[] { 1 });
+                    sections = document.GetType().InvokeMember("Sections", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, document, new object[] { 1 });
                     headers1 = sections.GetType().InvokeMember("Headers", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, sections, new object[] { headerIndex });
                     object header1Exists = headers1.GetType().InvokeMember("Exists", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, headers1, null);
                     // If this header slot does not exist in the source, nothing is copied or
-                    // pasted for it, and pagesObj keeps its earlier value.
+                    // pasted for it, and sectionCountObj keeps its earlier value.
                     bool header1ExistsBool = (bool)header1Exists;
 
                     if (header1ExistsBool == true)
@@ -282,7 +283,7 @@ namespace RenraLor
                         try
                         {
                             OfficeHelper.WordApp.GetType().InvokeMember("DisplayAlerts", System.Reflection.BindingFlags.IgnoreReturn | System.Reflection.BindingFlags.SetProperty | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, null, OfficeHelper.WordApp, new object[] { 0 });
-                            section1.GetType().InvokeMember("Close", System.Reflection.BindingFlags.InvokeMethod, null, section1, null);
+                            document.GetType().InvokeMember("Close", System.Reflection.BindingFlags.InvokeMethod, null, document, null);
                         }
                         catch { }
                         OfficeHelper.WordApp.GetType().InvokeMember("DisplayAlerts", System.Reflection.BindingFlags.IgnoreReturn | System.Reflection.BindingFlags.SetProperty | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, null, OfficeHelper.WordApp, new object[] { 0 });
@@ -299,22 +300,22 @@ namespace RenraLor
                         System.Threading.Thread.Sleep(200);
 
                         routputFilepath = outputFilepath;
-                        section1 = documents1.GetType().InvokeMember("Open", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, documents1, new object[] { routputFilepath });
-                        section1.GetType().InvokeMember("Activate", System.Reflection.BindingFlags.InvokeMethod, null, section1, null);
+                        document = documents1.GetType().InvokeMember("Open", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, documents1, new object[] { routputFilepath });
+                        document.GetType().InvokeMember("Activate", System.Reflection.BindingFlags.InvokeMethod, null, document, null);
 
-                        // pagesObj receives the number of sections in the output, not pages. It is
-                        // the upper bound for the section loops below and later becomes the new
-                        // value of pages.
-                        object allSections = section1.GetType().InvokeMember("Sections", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, section1, null);
-                        pagesObj = allSections.GetType().InvokeMember("Count", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, allSections, null);
+                        // sectionCountObj receives the number of sections in the output. It is the
+                        // upper bound for the section loops below and later becomes the new value
+                        // of sectionCount.
+                        object allSections = document.GetType().InvokeMember("Sections", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, document, null);
+                        sectionCountObj = allSections.GetType().InvokeMember("Count", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, allSections, null);
 
                         // Unlinks headers of types 1 to 3 in every section of the output. While a
                         // header is linked to the previous section, writing into it also rewrites
                         // the earlier section's header. Pasting without unlinking first would
                         // overwrite the headers of documents merged before.
-                        for (int sectionIndex = 1; sectionIndex <= (int)pagesObj; sectionIndex++)
+                        for (int sectionIndex = 1; sectionIndex <= (int)sectionCountObj; sectionIndex++)
                         {
-                            object section = section1.GetType().InvokeMember("Sections", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, section1, new object[] { sectionIndex });
+                            object section = document.GetType().InvokeMember("Sections", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, document, new object[] { sectionIndex });
                             for (int headerType = 1; headerType <= 3; headerType++)
                             {
                                 object sectionHeader = section.GetType().InvokeMember("Headers", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, section, new object[] { headerType });
@@ -322,11 +323,12 @@ namespace RenraLor
                             }
                         }
 
-                        // Only sections added since pages was set are touched. For example, if the
-                        // output had 3 sections and now has 5, sections 4 and 5 are processed.
-                        for (int nx = pages + 1; nx <= (int)pagesObj; nx++)
+                        // Only sections added since sectionCount was set are touched. For example,
+                        // if the output had 3 sections and now has 5, sections 4 and 5 are
+                        // processed.
+                        for (int sectionIndex = sectionCount + 1; sectionIndex <= (int)sectionCountObj; sectionIndex++)
                         {
-                            sections = section1.GetType().InvokeMember("Sections", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, section1, new object[] { nx });
+                            sections = document.GetType().InvokeMember("Sections", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, document, new object[] { sectionIndex });
                             object header = sections.GetType().InvokeMember("Headers", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, sections, new object[] { headerIndex });
 
                             if (Properties.Settings.Default.CopyHeaders)
@@ -339,7 +341,7 @@ namespace RenraLor
                             // continue the count.
                             if (Properties.Settings.Default.ResetNumering)
                             {
-                                if (nx == pages + 1)
+                                if (sectionIndex == sectionCount + 1)
                                 {
                                     object pageNumbers = header.GetType().InvokeMember("PageNumbers", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, header, null);
                                     pageNumbers.GetType().InvokeMember("RestartNumberingAtSection", System.Reflection.BindingFlags.SetProperty, null, pageNumbers, new object[] { true });
@@ -370,17 +372,17 @@ namespace RenraLor
                             }
                         }
 
-                        // Rewrites every field of the comment-marked NUMPAGES type in the header
-                        // as a SECTIONPAGES field. A total-page count then shows the count for its
-                        // own section instead of the whole merged file.
+                        // Rewrites every NUMPAGES field in the header as a SECTIONPAGES field. A
+                        // total-page count then shows the count for its own section instead of the
+                        // whole merged file.
                         if (Properties.Settings.Default.ReplaceNumPages)
                         {
                             // The end bound is fixed before the loop starts, so sections created
                             // while the loop runs are not visited.
-                            int endxnx = (int)pagesObj;
-                            for (int nx = pages + 1; nx <= endxnx; nx++)
+                            int lastSectionIndex = (int)sectionCountObj;
+                            for (int sectionIndex = sectionCount + 1; sectionIndex <= lastSectionIndex; sectionIndex++)
                             {
-                                sections = section1.GetType().InvokeMember("Sections", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, section1, new object[] { nx });
+                                sections = document.GetType().InvokeMember("Sections", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, document, new object[] { sectionIndex });
                                 // This loop runs exactly once, with ix equal to headerIndex.
                                 for (int ix = headerIndex; ix <= headerIndex; ix++)
                                 {
@@ -390,9 +392,9 @@ namespace RenraLor
                                     object allFields1 = range1.GetType().InvokeMember("Fields", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, range1, null);
                                     object allFields1Count = allFields1.GetType().InvokeMember("Count", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, allFields1, null);
 
-                                    object findEnd = -1;
-                                    int rex = 1;
-                                    int pagesIncrement = 0;
+                                    object emptyFieldType = -1;
+                                    int fieldIndex = 1;
+                                    int fieldCountIncrement = 0;
                                     sectionHeaders = sections.GetType().InvokeMember("Headers", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, sections, new object[] { ix });
 
                                     range1 = sectionHeaders.GetType().InvokeMember("Range", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, sectionHeaders, null);
@@ -401,14 +403,14 @@ namespace RenraLor
 
                                     bool endWhile = false;
 
-                                    // rex is a 1-based field index. The loop ends once rex is past
-                                    // the current field count, so an empty header ends it on the
-                                    // first pass.
+                                    // fieldIndex is 1-based. The loop ends once fieldIndex is
+                                    // past the current field count, so an empty header ends it on
+                                    // the first pass.
                                     while (endWhile == false)
                                     {
 
                                         System.Threading.Thread.Sleep(300);
-                                        object activeWindowObj = section1.GetType().InvokeMember("ActiveWindow", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, section1, null);
+                                        object activeWindowObj = document.GetType().InvokeMember("ActiveWindow", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, document, null);
                                         object activeView = activeWindowObj.GetType().InvokeMember("View", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, activeWindowObj, null);
                                         // Field codes are shown while fields are being replaced.
                                         // The display is turned back off before section breaks are
@@ -424,63 +426,63 @@ namespace RenraLor
                                         allFields1 = range1.GetType().InvokeMember("Fields", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, range1, null);
                                         allFields1Count = allFields1.GetType().InvokeMember("Count", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, allFields1, null);
 
-                                        int allFields1CountAsInt1 = (int)allFields1Count;
-                                        if (rex > allFields1CountAsInt1)
+                                        int fieldCountBefore = (int)allFields1Count;
+                                        if (fieldIndex > fieldCountBefore)
                                         {
                                             endWhile = true;
                                         }
                                         if (endWhile == false)
                                         {
-                                            object headersFields = range1.GetType().InvokeMember("Fields", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, range1, new object[] { rex });
-                                            object headersFieldsType = headersFields.GetType().InvokeMember("Type", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, headersFields, null);
+                                            object headerField = range1.GetType().InvokeMember("Fields", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, range1, new object[] { fieldIndex });
+                                            object headerFieldType = headerField.GetType().InvokeMember("Type", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, headerField, null);
 
                                             // NUMPAGES field
-                                            int foundFieldType = 26;
+                                            int numPagesFieldType = 26;
 
-                                            int headersFieldsTypeAsInt = (int)headersFieldsType;
+                                            int headersFieldsTypeAsInt = (int)headerFieldType;
 
-                                            if (headersFieldsTypeAsInt == foundFieldType)
+                                            if (headersFieldsTypeAsInt == numPagesFieldType)
                                             {
                                                 // The Code range is captured before the field is
                                                 // deleted, then collapsed to its start. That
                                                 // collapsed point is where the replacement field
                                                 // goes.
-                                                object headersFieldsCode = headersFields.GetType().InvokeMember("Code", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, headersFields, null);
-                                                headersFields.GetType().InvokeMember("Delete", System.Reflection.BindingFlags.InvokeMethod, null, headersFields, null);
-                                                object start = headersFieldsCode.GetType().InvokeMember("Start", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, headersFieldsCode, null);
-                                                headersFieldsCode.GetType().InvokeMember("SetRange", System.Reflection.BindingFlags.InvokeMethod, null, headersFieldsCode, new object[] { start, start });
+                                                object headerFieldCode = headerField.GetType().InvokeMember("Code", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, headerField, null);
+                                                headerField.GetType().InvokeMember("Delete", System.Reflection.BindingFlags.InvokeMethod, null, headerField, null);
+                                                object start = headerFieldCode.GetType().InvokeMember("Start", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, headerFieldCode, null);
+                                                headerFieldCode.GetType().InvokeMember("SetRange", System.Reflection.BindingFlags.InvokeMethod, null, headerFieldCode, new object[] { start, start });
                                                 string strReplace = "SECTIONPAGES";
 
-                                                object objFields = section1.GetType().InvokeMember("Fields", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, section1, null, null);
+                                                object objFields = document.GetType().InvokeMember("Fields", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, document, null, null);
                                                 // Adds the new field at the collapsed point, with
                                                 // SECTIONPAGES as its text, and updates it so it
                                                 // shows a value right away.
-                                                object range12 = objFields.GetType().InvokeMember("Add", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, objFields, new object[] { headersFieldsCode, findEnd, strReplace, false });
-                                                range12.GetType().InvokeMember("Update", System.Reflection.BindingFlags.InvokeMethod, null, range12, null);
+                                                object newField = objFields.GetType().InvokeMember("Add", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, objFields, new object[] { headerFieldCode, emptyFieldType, strReplace, false });
+                                                newField.GetType().InvokeMember("Update", System.Reflection.BindingFlags.InvokeMethod, null, newField, null);
                                             }
 
                                             sectionHeaders = sections.GetType().InvokeMember("Headers", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, sections, new object[] { ix });
                                             range1 = sectionHeaders.GetType().InvokeMember("Range", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, sectionHeaders, null);
                                             allFields1 = range1.GetType().InvokeMember("Fields", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, range1, null);
                                             allFields1Count = allFields1.GetType().InvokeMember("Count", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, allFields1, null);
-                                            int allFields1Counttemp = (int)allFields1Count;
+                                            int fieldCountAfter = (int)allFields1Count;
 
                                             // The step size follows the change in field count. For
                                             // example, with 3 fields before and 3 after a
-                                            // replacement, the change is 0 and rex moves from 2 to
-                                            // 3. If the count grew from 3 to 4, the change is 1
-                                            // and rex moves from 2 to 4, skipping the field just
-                                            // added.
-                                            pagesIncrement = allFields1Counttemp - allFields1CountAsInt1;
+                                            // replacement, the change is 0 and fieldIndex moves
+                                            // from 2 to 3. If the count grew from 3 to 4, the
+                                            // change is 1 and fieldIndex moves from 2 to 4,
+                                            // skipping the field just added.
+                                            fieldCountIncrement = fieldCountAfter - fieldCountBefore;
 
 
-                                            if (pagesIncrement == 0)
+                                            if (fieldCountIncrement == 0)
                                             {
-                                                rex = rex + 1;
+                                                fieldIndex = fieldIndex + 1;
                                             }
                                             else
                                             {
-                                                rex = rex + pagesIncrement + 1;
+                                                fieldIndex = fieldIndex + fieldCountIncrement + 1;
                                             }
 
                                         }
@@ -498,7 +500,7 @@ namespace RenraLor
                         if (!(Properties.Settings.Default.CopyFooters) && headerIndex == lastHeaderIndex)
                         {
                             System.Threading.Thread.Sleep(300);
-                            object activeWindowObj = section1.GetType().InvokeMember("ActiveWindow", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, section1, null);
+                            object activeWindowObj = document.GetType().InvokeMember("ActiveWindow", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, document, null);
                             object activeView = activeWindowObj.GetType().InvokeMember("View", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, activeWindowObj, null);
                             activeView.GetType().InvokeMember("ShowFieldCodes", System.Reflection.BindingFlags.SetProperty, null, activeView, new object[] { false });
 
@@ -512,34 +514,34 @@ namespace RenraLor
                                 // whatever the cursor position.
                                 object endOfDoc = "\\endofdoc";
                                 // section break, next page
-                                object gyu = 2;
+                                object sectionBreakNextPage = 2;
 
-                                object bookmark = section1.GetType().InvokeMember("Bookmarks", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, section1, new object[] { endOfDoc });
+                                object bookmark = document.GetType().InvokeMember("Bookmarks", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, document, new object[] { endOfDoc });
                                 object bookmarkRange = bookmark.GetType().InvokeMember("Range", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, bookmark, null);
-                                bookmarkRange.GetType().InvokeMember("InsertBreak", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.GetProperty, null, bookmarkRange, new object[] { gyu });
+                                bookmarkRange.GetType().InvokeMember("InsertBreak", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.GetProperty, null, bookmarkRange, new object[] { sectionBreakNextPage });
 
                                 selection1 = OfficeHelper.WordApp.GetType().InvokeMember("Selection", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.GetProperty, null, OfficeHelper.WordApp, null);
                                 selection1.GetType().InvokeMember("WholeStory", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.GetProperty, null, selection1, null);
-                                selection1.GetType().InvokeMember("Collapse", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.GetProperty, null, selection1, new object[] { zero });
-                                selection1.GetType().InvokeMember("EndKey", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.GetProperty, null, selection1, new object[] { mow, null });
+                                selection1.GetType().InvokeMember("Collapse", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.GetProperty, null, selection1, new object[] { collapseEnd });
+                                selection1.GetType().InvokeMember("EndKey", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.GetProperty, null, selection1, new object[] { storyUnit, null });
                             }
                             else
                             {
                                 selection1 = OfficeHelper.WordApp.GetType().InvokeMember("Selection", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.GetProperty, null, OfficeHelper.WordApp, null);
                                 selection1.GetType().InvokeMember("WholeStory", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.GetProperty, null, selection1, null);
-                                selection1.GetType().InvokeMember("Collapse", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.GetProperty, null, selection1, new object[] { zero });
-                                selection1.GetType().InvokeMember("EndKey", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.GetProperty, null, selection1, new object[] { mow, null });
+                                selection1.GetType().InvokeMember("Collapse", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.GetProperty, null, selection1, new object[] { collapseEnd });
+                                selection1.GetType().InvokeMember("EndKey", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.GetProperty, null, selection1, new object[] { storyUnit, null });
                             }
                         }
 
                         // Saves the output with the headers applied. The next header slot or the
                         // footer step reopens it from this file.
-                        section1.GetType().InvokeMember("SaveAs", System.Reflection.BindingFlags.IgnoreReturn | System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, null, section1, new object[] { outputFilepath });
+                        document.GetType().InvokeMember("SaveAs", System.Reflection.BindingFlags.IgnoreReturn | System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, null, document, new object[] { outputFilepath });
 
                         try
                         {
                             OfficeHelper.WordApp.GetType().InvokeMember("DisplayAlerts", System.Reflection.BindingFlags.IgnoreReturn | System.Reflection.BindingFlags.SetProperty | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, null, OfficeHelper.WordApp, new object[] { 0 });
-                            section1.GetType().InvokeMember("Close", System.Reflection.BindingFlags.InvokeMethod, null, section1, null);
+                            document.GetType().InvokeMember("Close", System.Reflection.BindingFlags.InvokeMethod, null, document, null);
                         }
                         catch { }
                         OfficeHelper.WordApp.GetType().InvokeMember("DisplayAlerts", System.Reflection.BindingFlags.IgnoreReturn | System.Reflection.BindingFlags.SetProperty | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, null, OfficeHelper.WordApp, new object[] { 0 });
@@ -548,12 +550,12 @@ namespace RenraLor
                     }
                 }
 
-                // Without the footer step, pages becomes the section count read in the header
-                // step. The footer step visits the sections numbered above pages and records the
-                // count itself.
+                // Without the footer step, sectionCount becomes the section count read in the
+                // header step. The footer step visits the sections numbered above sectionCount and
+                // records the count itself.
                 if (!Properties.Settings.Default.CopyFooters)
                 {
-                    pages = (int)pagesObj;
+                    sectionCount = (int)sectionCountObj;
                 }
 
                 if (Properties.Settings.Default.CopyFooters)
@@ -574,12 +576,12 @@ namespace RenraLor
 
                         // Reopens the source to copy its first footer, then closes it and restarts
                         // Word before opening the output.
-                        section1 = documents1.GetType().InvokeMember("Open", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, documents1, new object[] { filepaths[i] });
-                        section1.GetType().InvokeMember("Activate", System.Reflection.BindingFlags.InvokeMethod, null, section1, null);
+                        document = documents1.GetType().InvokeMember("Open", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, documents1, new object[] { filepaths[i] });
+                        document.GetType().InvokeMember("Activate", System.Reflection.BindingFlags.InvokeMethod, null, document, null);
 
                         selection1 = OfficeHelper.WordApp.GetType().InvokeMember("Selection", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, OfficeHelper.WordApp, null);
 
-                        sections = section1.GetType().InvokeMember("Sections", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, section1, new object[] { 1 });
+                        sections = document.GetType().InvokeMember("Sections", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, document, new object[] { 1 });
                         footers1 = sections.GetType().InvokeMember("Footers", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, sections, new object[] { footerIndex });
                         object range = footers1.GetType().InvokeMember("Range", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, footers1, null);
                         range.GetType().InvokeMember("Select", System.Reflection.BindingFlags.InvokeMethod, null, range, null);
@@ -588,12 +590,12 @@ namespace RenraLor
                         // This waits after Copy, as with the body copy, before the source is
                         // closed.
                         System.Threading.Thread.Sleep(1070);
-                        range.GetType().InvokeMember("Collapse", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, range, new object[] { zero });
+                        range.GetType().InvokeMember("Collapse", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, range, new object[] { collapseEnd });
 
                         try
                         {
                             OfficeHelper.WordApp.GetType().InvokeMember("DisplayAlerts", System.Reflection.BindingFlags.IgnoreReturn | System.Reflection.BindingFlags.SetProperty | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, null, OfficeHelper.WordApp, new object[] { 0 });
-                            section1.GetType().InvokeMember("Close", System.Reflection.BindingFlags.InvokeMethod, null, section1, null);
+                            document.GetType().InvokeMember("Close", System.Reflection.BindingFlags.InvokeMethod, null, document, null);
                         }
                         catch { }
                         OfficeHelper.WordApp.GetType().InvokeMember("DisplayAlerts", System.Reflection.BindingFlags.IgnoreReturn | System.Reflection.BindingFlags.SetProperty | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, null, OfficeHelper.WordApp, new object[] { 0 });
@@ -610,22 +612,22 @@ namespace RenraLor
                         System.Threading.Thread.Sleep(200);
 
                         routputFilepath = outputFilepath;
-                        section1 = documents1.GetType().InvokeMember("Open", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, documents1, new object[] { routputFilepath });
-                        section1.GetType().InvokeMember("Activate", System.Reflection.BindingFlags.InvokeMethod, null, section1, null);
+                        document = documents1.GetType().InvokeMember("Open", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, documents1, new object[] { routputFilepath });
+                        document.GetType().InvokeMember("Activate", System.Reflection.BindingFlags.InvokeMethod, null, document, null);
 
                         // The section count is read again, since the header step may have added a
                         // section break.
-                        object allSections = section1.GetType().InvokeMember("Sections", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, section1, null);
-                        pagesObj = allSections.GetType().InvokeMember("Count", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, allSections, null);
+                        object allSections = document.GetType().InvokeMember("Sections", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, document, null);
+                        sectionCountObj = allSections.GetType().InvokeMember("Count", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, allSections, null);
 
-                        for (int nx = pages + 1; nx <= (int)pagesObj; nx++)
+                        for (int sectionIndex = sectionCount + 1; sectionIndex <= (int)sectionCountObj; sectionIndex++)
                         {
-                            sections = section1.GetType().InvokeMember("Sections", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, section1, new object[] { nx });
+                            sections = document.GetType().InvokeMember("Sections", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, document, new object[] { sectionIndex });
                             object footer = sections.GetType().InvokeMember("Footers", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, sections, new object[] { footerIndex });
 
                             // The unlink is done only in the first new section. While its footer
                             // is linked, pasting into it rewrites the previous document's footer.
-                            if (nx == pages + 1 && Properties.Settings.Default.CopyFooters)
+                            if (sectionIndex == sectionCount + 1 && Properties.Settings.Default.CopyFooters)
                             {
                                 footer.GetType().InvokeMember("LinkToPrevious", System.Reflection.BindingFlags.SetProperty, null, footer, new object[] { false });
                             }
@@ -635,7 +637,7 @@ namespace RenraLor
                             // steps run.
                             if (Properties.Settings.Default.ResetNumering)
                             {
-                                if (nx == pages + 1)
+                                if (sectionIndex == sectionCount + 1)
                                 {
                                     object pageNumbers = footer.GetType().InvokeMember("PageNumbers", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, footer, null);
                                     pageNumbers.GetType().InvokeMember("RestartNumberingAtSection", System.Reflection.BindingFlags.SetProperty, null, pageNumbers, new object[] { true });
@@ -667,20 +669,20 @@ namespace RenraLor
 
                         // Moves the cursor to the end of the document body. The section break
                         // below is inserted at the selection, not at a bookmark.
-                        object content = section1.GetType().InvokeMember("Content", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, section1, null);
+                        object content = document.GetType().InvokeMember("Content", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, document, null);
                         content.GetType().InvokeMember("Select", System.Reflection.BindingFlags.InvokeMethod, null, content, null);
                         selection1 = OfficeHelper.WordApp.GetType().InvokeMember("Selection", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, OfficeHelper.WordApp, null);
-                        selection1.GetType().InvokeMember("Collapse", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, selection1, new object[] { zero });
-                        selection1.GetType().InvokeMember("EndKey", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, selection1, new object[] { mow, null });
+                        selection1.GetType().InvokeMember("Collapse", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, selection1, new object[] { collapseEnd });
+                        selection1.GetType().InvokeMember("EndKey", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, selection1, new object[] { storyUnit, null });
 
                         // Same NUMPAGES to SECTIONPAGES rewrite as in the header step, applied to
                         // footer slot footerIndex of the visited sections.
                         if (Properties.Settings.Default.ReplaceNumPages)
                         {
-                            int endxnx = (int)pagesObj;
-                            for (int nx = pages + 1; nx <= endxnx; nx++)
+                            int lastSectionIndex = (int)sectionCountObj;
+                            for (int sectionIndex = sectionCount + 1; sectionIndex <= lastSectionIndex; sectionIndex++)
                             {
-                                sections = section1.GetType().InvokeMember("Sections", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, section1, new object[] { nx });
+                                sections = document.GetType().InvokeMember("Sections", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, document, new object[] { sectionIndex });
                                 // This loop runs exactly once, with ix equal to footerIndex.
                                 for (int ix = footerIndex; ix <= footerIndex; ix++)
                                 {
@@ -691,9 +693,9 @@ namespace RenraLor
                                     object allFields1 = range1.GetType().InvokeMember("Fields", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, range1, null);
                                     object allFields1Count = allFields1.GetType().InvokeMember("Count", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, allFields1, null);
 
-                                    object findEnd = -1;
-                                    int rex = 1;
-                                    int pagesIncrement = 0;
+                                    object emptyFieldType = -1;
+                                    int fieldIndex = 1;
+                                    int fieldCountIncrement = 0;
                                     footers1 = sections.GetType().InvokeMember("Footers", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, sections, new object[] { ix });
 
                                     range1 = footers1.GetType().InvokeMember("Range", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, footers1, null);
@@ -706,7 +708,7 @@ namespace RenraLor
                                     {
 
                                         System.Threading.Thread.Sleep(300);
-                                        object activeWindowObj = section1.GetType().InvokeMember("ActiveWindow", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, section1, null);
+                                        object activeWindowObj = document.GetType().InvokeMember("ActiveWindow", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, document, null);
                                         object activeView = activeWindowObj.GetType().InvokeMember("View", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, activeWindowObj, null);
                                         activeView.GetType().InvokeMember("ShowFieldCodes", System.Reflection.BindingFlags.SetProperty, null, activeView, new object[] { true });
 
@@ -718,62 +720,62 @@ namespace RenraLor
                                         allFields1 = range1.GetType().InvokeMember("Fields", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, range1, null);
                                         allFields1Count = allFields1.GetType().InvokeMember("Count", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, allFields1, null);
 
-                                        int allFields1CountAsInt1 = (int)allFields1Count;
-                                        if (rex > allFields1CountAsInt1)
+                                        int fieldCountBefore = (int)allFields1Count;
+                                        if (fieldIndex > fieldCountBefore)
                                         {
                                             endWhile = true;
                                         }
                                         if (endWhile == false)
                                         {
-                                            object footersFields = range1.GetType().InvokeMember("Fields", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, range1, new object[] { rex });
-                                            object footersFieldsType = footersFields.GetType().InvokeMember("Type", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, footersFields, null);
+                                            object footerField = range1.GetType().InvokeMember("Fields", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, range1, new object[] { fieldIndex });
+                                            object footerFieldType = footerField.GetType().InvokeMember("Type", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, footerField, null);
 
                                             // NUMPAGES field
-                                            int foundFieldType = 26;
+                                            int numPagesFieldType = 26;
 
-                                            int footersFieldsTypeAsInt = (int)footersFieldsType;
+                                            int footersFieldsTypeAsInt = (int)footerFieldType;
 
-                                            if (footersFieldsTypeAsInt == foundFieldType)
+                                            if (footersFieldsTypeAsInt == numPagesFieldType)
                                             {
                                                 // The Code range is captured before Delete and
                                                 // collapsed to its start, so the new field takes the
                                                 // old one's place.
-                                                object footersFieldsCode = footersFields.GetType().InvokeMember("Code", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, footersFields, null);
-                                                footersFields.GetType().InvokeMember("Delete", System.Reflection.BindingFlags.InvokeMethod, null, footersFields, null);
-                                                object start = footersFieldsCode.GetType().InvokeMember("Start", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, footersFieldsCode, null);
-                                                footersFieldsCode.GetType().InvokeMember("SetRange", System.Reflection.BindingFlags.InvokeMethod, null, footersFieldsCode, new object[] { start, start });
+                                                object footerFieldCode = footerField.GetType().InvokeMember("Code", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, footerField, null);
+                                                footerField.GetType().InvokeMember("Delete", System.Reflection.BindingFlags.InvokeMethod, null, footerField, null);
+                                                object start = footerFieldCode.GetType().InvokeMember("Start", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, footerFieldCode, null);
+                                                footerFieldCode.GetType().InvokeMember("SetRange", System.Reflection.BindingFlags.InvokeMethod, null, footerFieldCode, new object[] { start, start });
                                                 string strReplace = "SECTIONPAGES";
 
-                                                object objFields = section1.GetType().InvokeMember("Fields", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, section1, null, null);
-                                                object range12 = objFields.GetType().InvokeMember("Add", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, objFields, new object[] { footersFieldsCode, findEnd, strReplace, false });
-                                                range12.GetType().InvokeMember("Update", System.Reflection.BindingFlags.InvokeMethod, null, range12, null);
+                                                object objFields = document.GetType().InvokeMember("Fields", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, document, null, null);
+                                                object newField = objFields.GetType().InvokeMember("Add", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, objFields, new object[] { footerFieldCode, emptyFieldType, strReplace, false });
+                                                newField.GetType().InvokeMember("Update", System.Reflection.BindingFlags.InvokeMethod, null, newField, null);
                                             }
 
                                             footers1 = sections.GetType().InvokeMember("Footers", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, sections, new object[] { ix });
                                             range1 = footers1.GetType().InvokeMember("Range", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, footers1, null);
                                             allFields1 = range1.GetType().InvokeMember("Fields", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, range1, null);
                                             allFields1Count = allFields1.GetType().InvokeMember("Count", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, allFields1, null);
-                                            int allFields1Counttemp = (int)allFields1Count;
+                                            int fieldCountAfter = (int)allFields1Count;
 
                                             // Same step rule as in the header rewrite: advance by
                                             // 1 plus the change in the footer's field count.
-                                            pagesIncrement = allFields1Counttemp - allFields1CountAsInt1;
+                                            fieldCountIncrement = fieldCountAfter - fieldCountBefore;
 
 
-                                            if (pagesIncrement == 0)
+                                            if (fieldCountIncrement == 0)
                                             {
-                                                rex = rex + 1;
+                                                fieldIndex = fieldIndex + 1;
                                             }
                                             else
                                             {
-                                                rex = rex + pagesIncrement + 1;
+                                                fieldIndex = fieldIndex + fieldCountIncrement + 1;
                                             }
 
                                         }
 
                                     }
 
-                                    range1.GetType().InvokeMember("Collapse", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, range1, new object[] { zero });
+                                    range1.GetType().InvokeMember("Collapse", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, range1, new object[] { collapseEnd });
                                 }
 
                             }
@@ -782,7 +784,7 @@ namespace RenraLor
                         // Field codes are switched off again before the break is inserted and the
                         // file is saved.
                         System.Threading.Thread.Sleep(300);
-                        object activeWindowObj2 = section1.GetType().InvokeMember("ActiveWindow", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, section1, null);
+                        object activeWindowObj2 = document.GetType().InvokeMember("ActiveWindow", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, document, null);
                         object activeView2 = activeWindowObj2.GetType().InvokeMember("View", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, activeWindowObj2, null);
                         activeView2.GetType().InvokeMember("ShowFieldCodes", System.Reflection.BindingFlags.SetProperty, null, activeView2, new object[] { false });
 
@@ -791,33 +793,33 @@ namespace RenraLor
                         if (i != filepaths.Count - 1 && i != maxPagesToFix)
                         {
                             // section break, next page
-                            object gyu = 2;
-                            selection1.GetType().InvokeMember("InsertBreak", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.GetProperty, null, selection1, new object[] { gyu });
+                            object sectionBreakNextPage = 2;
+                            selection1.GetType().InvokeMember("InsertBreak", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.GetProperty, null, selection1, new object[] { sectionBreakNextPage });
 
-                            object allFieldsObj = section1.GetType().InvokeMember("Fields", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.GetProperty, null, section1, null);
+                            object allFieldsObj = document.GetType().InvokeMember("Fields", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.GetProperty, null, document, null);
 
                             selection1 = OfficeHelper.WordApp.GetType().InvokeMember("Selection", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, OfficeHelper.WordApp, null);
-                            selection1.GetType().InvokeMember("Collapse", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, selection1, new object[] { zero });
-                            selection1.GetType().InvokeMember("EndKey", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, selection1, new object[] { mow, null });
+                            selection1.GetType().InvokeMember("Collapse", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, selection1, new object[] { collapseEnd });
+                            selection1.GetType().InvokeMember("EndKey", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, selection1, new object[] { storyUnit, null });
                         }
                         else
                         {
-                            selection1.GetType().InvokeMember("Collapse", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, selection1, new object[] { zero });
-                            selection1.GetType().InvokeMember("EndKey", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, selection1, new object[] { mow, null });
+                            selection1.GetType().InvokeMember("Collapse", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, selection1, new object[] { collapseEnd });
+                            selection1.GetType().InvokeMember("EndKey", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, selection1, new object[] { storyUnit, null });
                         }
 
                         // Records the section count after this document, including any break just
                         // added, so the next document starts after it.
-                        pages = (int)pagesObj;
+                        sectionCount = (int)sectionCountObj;
 
                         // Saves the output with the footers applied, then closes it and quits
                         // Word.
-                        section1.GetType().InvokeMember("SaveAs", System.Reflection.BindingFlags.IgnoreReturn | System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, null, section1, new object[] { outputFilepath });
+                        document.GetType().InvokeMember("SaveAs", System.Reflection.BindingFlags.IgnoreReturn | System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, null, document, new object[] { outputFilepath });
 
                         try
                         {
                             OfficeHelper.WordApp.GetType().InvokeMember("DisplayAlerts", System.Reflection.BindingFlags.IgnoreReturn | System.Reflection.BindingFlags.SetProperty | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, null, OfficeHelper.WordApp, new object[] { 0 });
-                            section1.GetType().InvokeMember("Close", System.Reflection.BindingFlags.InvokeMethod, null, section1, null);
+                            document.GetType().InvokeMember("Close", System.Reflection.BindingFlags.InvokeMethod, null, document, null);
                         }
                         catch { }
                         OfficeHelper.WordApp.GetType().InvokeMember("DisplayAlerts", System.Reflection.BindingFlags.IgnoreReturn | System.Reflection.BindingFlags.SetProperty | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, null, OfficeHelper.WordApp, new object[] { 0 });
