@@ -171,8 +171,7 @@ namespace RenraLor
 
                 // Second session: reopen the output and move the cursor to its end, so the paste
                 // below appends instead of replacing.
-                object routputFilepath = outputFilepath;
-                document = documents1.GetType().InvokeMember("Open", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, documents1, new object[] { routputFilepath });
+                document = documents1.GetType().InvokeMember("Open", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, documents1, new object[] { outputFilepath });
                 document.GetType().InvokeMember("Activate", System.Reflection.BindingFlags.InvokeMethod, null, document, null);
 
                 selection1 = OfficeHelper.WordApp.GetType().InvokeMember("Selection", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, OfficeHelper.WordApp, null);
@@ -249,9 +248,7 @@ namespace RenraLor
                     object header1Exists = headers1.GetType().InvokeMember("Exists", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, headers1, null);
                     // If this header slot does not exist in the source, nothing is copied or
                     // pasted for it, and sectionCountObj keeps its earlier value.
-                    bool header1ExistsBool = (bool)header1Exists;
-
-                    if (header1ExistsBool == true)
+                    if ((bool)header1Exists)
                     {
                         System.Windows.Forms.Clipboard.Clear();
                         // Retries without limit or delay until the clipboard accepts a write. This
@@ -299,8 +296,7 @@ namespace RenraLor
                         OfficeHelper.WordApp.GetType().InvokeMember("Activate", System.Reflection.BindingFlags.InvokeMethod, null, OfficeHelper.WordApp, null);
                         System.Threading.Thread.Sleep(200);
 
-                        routputFilepath = outputFilepath;
-                        document = documents1.GetType().InvokeMember("Open", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, documents1, new object[] { routputFilepath });
+                        document = documents1.GetType().InvokeMember("Open", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, documents1, new object[] { outputFilepath });
                         document.GetType().InvokeMember("Activate", System.Reflection.BindingFlags.InvokeMethod, null, document, null);
 
                         // sectionCountObj receives the number of sections in the output. It is the
@@ -439,9 +435,7 @@ namespace RenraLor
                                             // NUMPAGES field
                                             int numPagesFieldType = 26;
 
-                                            int headersFieldsTypeAsInt = (int)headerFieldType;
-
-                                            if (headersFieldsTypeAsInt == numPagesFieldType)
+                                            if ((int)headerFieldType == numPagesFieldType)
                                             {
                                                 // The Code range is captured before the field is
                                                 // deleted, then collapsed to its start. That
@@ -611,8 +605,7 @@ namespace RenraLor
                         OfficeHelper.WordApp.GetType().InvokeMember("Activate", System.Reflection.BindingFlags.InvokeMethod, null, OfficeHelper.WordApp, null);
                         System.Threading.Thread.Sleep(200);
 
-                        routputFilepath = outputFilepath;
-                        document = documents1.GetType().InvokeMember("Open", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, documents1, new object[] { routputFilepath });
+                        document = documents1.GetType().InvokeMember("Open", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, documents1, new object[] { outputFilepath });
                         document.GetType().InvokeMember("Activate", System.Reflection.BindingFlags.InvokeMethod, null, document, null);
 
                         // The section count is read again, since the header step may have added a
@@ -733,9 +726,7 @@ namespace RenraLor
                                             // NUMPAGES field
                                             int numPagesFieldType = 26;
 
-                                            int footersFieldsTypeAsInt = (int)footerFieldType;
-
-                                            if (footersFieldsTypeAsInt == numPagesFieldType)
+                                            if ((int)footerFieldType == numPagesFieldType)
                                             {
                                                 // The Code range is captured before Delete and
                                                 // collapsed to its start, so the new field takes the
@@ -795,8 +786,6 @@ namespace RenraLor
                             // section break, next page
                             object sectionBreakNextPage = 2;
                             selection1.GetType().InvokeMember("InsertBreak", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.GetProperty, null, selection1, new object[] { sectionBreakNextPage });
-
-                            object allFieldsObj = document.GetType().InvokeMember("Fields", System.Reflection.BindingFlags.InvokeMethod | System.Reflection.BindingFlags.GetProperty, null, document, null);
 
                             selection1 = OfficeHelper.WordApp.GetType().InvokeMember("Selection", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, OfficeHelper.WordApp, null);
                             selection1.GetType().InvokeMember("Collapse", System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.InvokeMethod, null, selection1, new object[] { collapseEnd });
