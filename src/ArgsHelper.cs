@@ -275,8 +275,6 @@ namespace RenraLor
         /// </summary>
         public static void ExecuteCommandLine()
         {
-            string output = "";
-			bool outputFolderExists = false;
 			try
 			{
 				if (frmMain.Instance.dt.Rows.Count == 0)
