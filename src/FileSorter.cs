@@ -11,7 +11,7 @@ namespace RenraLor
         /// Builds and returns a new sorted table; the input table and its rows are not reordered.
         /// Each row's original index goes to FileSortRow with the sort options.
         /// </summary>
-        public static DataTable SortAudioDataTable(DataTable dt, string sortmode, bool sortdesc, bool numericStringSort)
+        public static DataTable SortFileDataTable(DataTable dt, string sortmode, bool sortdesc, bool numericStringSort)
         {
             List<FileSortRow> res = new List<FileSortRow>();
             for (int i = 0; i < dt.Rows.Count; i++)

@@ -109,7 +109,7 @@ namespace RenraLor
         /// </summary>
         private void tsmiSortColumn_Click(object sender, EventArgs e)
         {
-            dt = FileSorter.SortAudioDataTable(dt, (string)((ToolStripItem)sender).Tag, tsmiSortDescending.Checked, tsmiNumericSort.Checked);
+            dt = FileSorter.SortFileDataTable(dt, (string)((ToolStripItem)sender).Tag, tsmiSortDescending.Checked, tsmiNumericSort.Checked);
             dgFiles.DataSource = dt;
         }
 

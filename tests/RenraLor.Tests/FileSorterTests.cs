@@ -18,10 +18,10 @@ namespace RenraLor.Tests
             dt.Rows.Add("Doc2.docx", "/a/Doc2.docx", new DateTime(2025, 12, 1));
             dt.Rows.Add("doc2.docx", "/b/doc2.docx", new DateTime(2026, 1, 1));
 
-            Assert.Equal(new[] { "/a/Doc2.docx", "/b/doc2.docx", "/a/doc10.docx" }, Paths(FileSorter.SortAudioDataTable(dt, "filename", false, true)));
-            Assert.Equal(new[] { "/a/doc10.docx", "/a/Doc2.docx", "/b/doc2.docx" }, Paths(FileSorter.SortAudioDataTable(dt, "filename", true, true)));
-            Assert.Equal(new[] { "/a/doc10.docx", "/a/Doc2.docx", "/b/doc2.docx" }, Paths(FileSorter.SortAudioDataTable(dt, "filename", false, false)));
-            Assert.Equal(new[] { "/a/Doc2.docx", "/b/doc2.docx", "/a/doc10.docx" }, Paths(FileSorter.SortAudioDataTable(dt, "datemodified", false, false)));
+            Assert.Equal(new[] { "/a/Doc2.docx", "/b/doc2.docx", "/a/doc10.docx" }, Paths(FileSorter.SortFileDataTable(dt, "filename", false, true)));
+            Assert.Equal(new[] { "/a/doc10.docx", "/a/Doc2.docx", "/b/doc2.docx" }, Paths(FileSorter.SortFileDataTable(dt, "filename", true, true)));
+            Assert.Equal(new[] { "/a/doc10.docx", "/a/Doc2.docx", "/b/doc2.docx" }, Paths(FileSorter.SortFileDataTable(dt, "filename", false, false)));
+            Assert.Equal(new[] { "/a/Doc2.docx", "/b/doc2.docx", "/a/doc10.docx" }, Paths(FileSorter.SortFileDataTable(dt, "datemodified", false, false)));
         }
 
         private static string[] Paths(DataTable dt)
